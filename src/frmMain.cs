@@ -77,6 +77,7 @@ namespace SQLViewer
 		private System.Windows.Forms.Panel panelSQL;
 		private System.Windows.Forms.ToolBarButton toolBarBtnSQLClear;
 		private System.Windows.Forms.ToolBarButton toolBarBtnExec;
+		private System.Windows.Forms.ToolBarButton toolBarBtnSaveCsv;
 		private System.Windows.Forms.MenuItem menuWindow;
 		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuTool;
@@ -183,6 +184,7 @@ namespace SQLViewer
 			this.toolBarBtnLoadSql = new System.Windows.Forms.ToolBarButton();
 			this.toolBarBtnSQLClear = new System.Windows.Forms.ToolBarButton();
 			this.toolBarBtnExec = new System.Windows.Forms.ToolBarButton();
+			this.toolBarBtnSaveCsv = new System.Windows.Forms.ToolBarButton();
 			this.cMenuExec = new System.Windows.Forms.ContextMenu();
 			this.menuActiveExec = new System.Windows.Forms.MenuItem();
 			this.menuNewExec = new System.Windows.Forms.MenuItem();
@@ -546,7 +548,8 @@ namespace SQLViewer
 																							 this.toolBarBtnSaveSql,
 																							 this.toolBarBtnLoadSql,
 																							 this.toolBarBtnSQLClear,
-																							 this.toolBarBtnExec});
+																							 this.toolBarBtnExec,
+																							 this.toolBarBtnSaveCsv});
 			this.toolBarSqlOpe.ButtonSize = new System.Drawing.Size(23, 20);
 			this.toolBarSqlOpe.DropDownArrows = true;
 			this.toolBarSqlOpe.ImageList = this.imageToolBarIcon;
@@ -582,6 +585,12 @@ namespace SQLViewer
 			this.toolBarBtnExec.Style = System.Windows.Forms.ToolBarButtonStyle.DropDownButton;
 			this.toolBarBtnExec.Tag = "ExecSQL";
 			this.toolBarBtnExec.ToolTipText = "SQLステートメントを実行";
+			// 
+			// toolBarBtnSaveCsv
+			// 
+			this.toolBarBtnSaveCsv.ImageIndex = 1;
+			this.toolBarBtnSaveCsv.Tag = "SaveCsv";
+			this.toolBarBtnSaveCsv.ToolTipText = "CSVに保存";
 			// 
 			// cMenuExec
 			// 
