@@ -33,6 +33,14 @@ namespace SQLViewer.Tests
 			Call(form, handler, form, EventArgs.Empty);
 		}
 
+		// A new path in the tests' own folder.
+		public static string TempFile(string ext)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "sqlviewer-tests");
+			Directory.CreateDirectory(dir);
+			return Path.Combine(dir, Guid.NewGuid().ToString("N") + ext);
+		}
+
 		public static void Pump()
 		{
 			for (int i = 0; i < 10; i++) Application.DoEvents();
@@ -66,9 +74,12 @@ namespace SQLViewer.Tests
 					}
 					else if (type == "DialogForm" && answer is string)
 					{
-						var dialog = (FileDialog)f.GetType().GetField("owner", All).GetValue(f);
-						Field<ComboBox>(dialog, "fileNameComboBox").Text = (string)answer;
-						Call(dialog, "OnClickOpenSaveButton", dialog, EventArgs.Empty);
+						// What the dialog's own OK button leaves behind, without its clean-up, after
+						// which Mono's timers of the thread stop.
+						var dialog = f.GetType().GetField("owner", All).GetValue(f);
+						typeof(FileDialog).GetField("fileNames", All).SetValue(dialog, new[] { (string)answer });
+						typeof(FileDialog).GetField("disable_form_closed_event", All).SetValue(dialog, true);
+						f.DialogResult = DialogResult.OK;
 					}
 					else if (answer is Action<Form>)
 					{
