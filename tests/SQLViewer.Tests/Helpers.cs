@@ -125,22 +125,21 @@ namespace SQLViewer.Tests
 				"INSERT INTO items VALUES(3, 'say \"hi\"', NULL);CREATE VIEW cheap AS SELECT name FROM items WHERE price < 100;");
 		}
 
+		SqlConnection Open(string db)
+		{
+			var con = new SqlConnection(string.Format("Server={0};Database={1};User ID={2};Password={3};Pooling=false;", Server, db, User, Password));
+			con.Open();
+			return con;
+		}
+
 		public int Sql(string db, string text)
 		{
-			using (var con = new SqlConnection(string.Format("Server={0};Database={1};User ID={2};Password={3};Pooling=false;", Server, db, User, Password)))
-			{
-				con.Open();
-				return new SqlCommand(text, con).ExecuteNonQuery();
-			}
+			using (var con = Open(db)) return new SqlCommand(text, con).ExecuteNonQuery();
 		}
 
 		public object Scalar(string db, string text)
 		{
-			using (var con = new SqlConnection(string.Format("Server={0};Database={1};User ID={2};Password={3};Pooling=false;", Server, db, User, Password)))
-			{
-				con.Open();
-				return new SqlCommand(text, con).ExecuteScalar();
-			}
+			using (var con = Open(db)) return new SqlCommand(text, con).ExecuteScalar();
 		}
 
 		public void Dispose()
