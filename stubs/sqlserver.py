@@ -155,7 +155,7 @@ def encode_value(kind, v, plp):
     if v is None:
         return b'\xff' * 8 if plp else b'\xff\xff'
     if kind == 'text':
-        data = ucs2(v if isinstance(v, str) else v.decode('utf-8', 'replace') if isinstance(v, bytes) else repr(v) if isinstance(v, float) else str(v))
+        data = ucs2(v.decode('utf-8', 'replace') if isinstance(v, bytes) else str(v))
     else:
         data = v
     if plp:
@@ -197,15 +197,15 @@ def sql_type(decl):
     base = (m.group(1) if m else decl).lower().strip()
     size = int(m.group(2)) if m and m.group(2) else None
     scale = int(m.group(3)) if m and m.group(3) else 0
-    fixed = {'tinyint': (1, 3), 'smallint': (2, 5), 'int': (4, 10), 'integer': (4, 10), 'bigint': (8, 19),
-             'real': (4, 24), 'float': (8, 53), 'double': (8, 53), 'money': (8, 19), 'bit': (1, 1),
+    fixed = {'tinyint': (1, 3), 'smallint': (2, 5), 'int': (4, 10), 'bigint': (8, 19),
+             'real': (4, 24), 'float': (8, 53), 'money': (8, 19), 'bit': (1, 1),
              'datetime': (8, 23), 'date': (3, 10), 'uniqueidentifier': (16, 0), 'text': (16, 0),
              'ntext': (16, 0), 'image': (16, 0)}
     if base == 'integer':
         base = 'int'
     if base in ('double', 'double precision'):
         base = 'float'
-    if base in TYPE_CODE and base in fixed:
+    if base in fixed:
         length, prec = fixed[base]
         return base, length, prec, 0
     if base in ('decimal', 'numeric'):
@@ -334,8 +334,9 @@ class Session(socketserver.BaseRequestHandler):
         out = token(0xE3, b'\x01' + b_varchar(database) + b_varchar('master'))
         out += token(0xE3, b'\x07' + bytes([5]) + COLLATION + b'\x00')
         out += token(0xE3, b'\x04' + b_varchar(str(self.packet_size)) + b_varchar('4096'))
-        out += token(0xAD, b'\x01' + struct.pack('>I', 0x74000004) + b_varchar('Microsoft SQL Server') + bytes([14, 0, 3, 232]))
-        return self.send(out + done()) or True
+        out += token(0xAD, b'\x01' + struct.pack('>I', 0x74000004) + b_varchar('SQLViewer stand-in') + bytes([14, 0, 3, 232]))
+        self.send(out + done())
+        return True
 
     # ---- SQL ----
 
