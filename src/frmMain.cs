@@ -1220,7 +1220,7 @@ namespace SQLViewer
 
 			// Clearing the checks stops a later selection change from rebuilding txtSQL out of old
 			// history entries.
-			foreach(int i in checkedListSQL.CheckedIndices)
+			foreach(int i in new System.Collections.ArrayList(checkedListSQL.CheckedIndices))
 			{
 				checkedListSQL.SetItemChecked(i, false);
 			}
@@ -1828,7 +1828,7 @@ namespace SQLViewer
 					checkedListSQL.Items.Add(txtSQL.Text);
 
 					//ヒストリーのチェックボックスクリア
-					foreach(int i in checkedListSQL.CheckedIndices)
+					foreach(int i in new System.Collections.ArrayList(checkedListSQL.CheckedIndices))
 					{
 						checkedListSQL.SetItemChecked(i, false);
 					}
@@ -2377,7 +2377,7 @@ namespace SQLViewer
 			}
 
 			//ヒストリーのチェックボックスクリア
-			foreach(int i in checkedListSQL.CheckedIndices)
+			foreach(int i in new System.Collections.ArrayList(checkedListSQL.CheckedIndices))
 			{
 				checkedListSQL.SetItemChecked(i, false);
 			}
@@ -2418,7 +2418,7 @@ namespace SQLViewer
 			}
 
 			//ヒストリーのチェックボックスクリア
-			foreach(int i in checkedListSQL.CheckedIndices)
+			foreach(int i in new System.Collections.ArrayList(checkedListSQL.CheckedIndices))
 			{
 				checkedListSQL.SetItemChecked(i, false);
 			}

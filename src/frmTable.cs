@@ -47,6 +47,10 @@ namespace SQLViewer
 			//
 			InitializeComponent();
 
+			// 結果を表示する前のグリッドにも空の DataTable を持たせる
+			// (Mono の DataGrid はデータソースのないままフォーカスを失うと例外になる)
+			dataGrid1.DataSource = new DataTable();
+
 			// 現在のパスの保存
 			CurPath = System.IO.Directory.GetCurrentDirectory();
 		}

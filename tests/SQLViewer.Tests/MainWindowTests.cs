@@ -24,6 +24,10 @@ namespace SQLViewer.Tests
 				Assert.Equal(Color.FromName("Gray"), grid.BackgroundColor);
 				Assert.Equal(Color.FromName("Silver"), grid.GridLineColor);
 				Assert.True(grid.HeaderFont.Bold);
+				// Focus leaves the still empty grid for the tree without an exception.
+				Assert.True(grid.Focus());
+				Assert.True(Ui.Field<TreeView>(main, "treeDB").Focus());
+				Assert.False(grid.Focused);
 				// The 実行 button lies inside the SQL editor, where the user can click it.
 				var page = Ui.Field<TabPage>(main, "tabSqlEditor");
 				Assert.True(page.ClientRectangle.Contains(Ui.Field<Button>(main, "btnExec").Bounds));

@@ -83,15 +83,23 @@ namespace SQLViewer.Tests
 			Select("データベース", "shop");
 			var history = Ui.Field<CheckedListBox>(main, "checkedListSQL");
 			Run("select 1 as one");
+			// Each run below starts with a checked entry and unchecks it.
+			Pick("checkedListSQL", 0);
 			Run("select 1 as one");
 			Assert.Equal(new[] { "select 1 as one" }, history.Items.Cast<string>().ToArray());
+			Assert.Empty(history.CheckedItems);
 
+			Pick("checkedListSQL", 0);
 			sql.Text = "select 2 as two";
 			Assert.Empty(Ui.Modal(() => ToolBar("toolBarSqlOpe", "ExecSQL")));
 			Assert.Equal("テーブル select 2 as two", main.ActiveMdiChild.Text);
+			Assert.Empty(history.CheckedItems);
 
+			Pick("checkedListSQL", 0);
 			Run("select 3 as three", "menuActiveExec_Click");
 			Assert.Single(main.MdiChildren);
+			Assert.Empty(history.CheckedItems);
+			Pick("checkedListSQL", 0);
 			Run("select 4 as four", "menuNewExec_Click");
 			Assert.Equal(2, main.MdiChildren.Length);
 			Assert.Equal("テーブル select 4 as four", main.ActiveMdiChild.Text);
