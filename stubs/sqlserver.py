@@ -3,12 +3,14 @@
 
 A small TDS 7.4 server on 127.0.0.1 whose SQL work is done by SQLite, one file per
 database in the data folder (DIR/<name>.sqlite; master always exists). It answers what the
-program's own code sends through System.Data.SqlClient: the pre-login and login handshake
-(one SQL Server login, no encryption, no Windows login), SQL batches and sp_executesql
-calls, the catalog tables sysdatabases, sysobjects, syscolumns and systypes computed from
-each database's real schema, and the T-SQL of the program's templates that SQLite does not
-take (transactions, DELETE without FROM, CREATE/DROP DATABASE, SP_RENAME, SP_HELP, SP_WHO,
-SP_MONITOR).
+program's own code sends through System.Data.SqlClient in its jobs: the pre-login and login
+handshake (one SQL Server login, no encryption, no Windows login), SQL batches and
+sp_executesql calls with nvarchar parameters, the catalog tables sysdatabases, sysobjects,
+syscolumns and systypes computed from each database's real schema, N'...' text literals, and
+the T-SQL of the program's templates that SQLite does not take (transactions, DELETE without
+FROM, CREATE/DROP DATABASE, SP_RENAME, SP_HELP, SP_WHO, SP_MONITOR). SqlCommandBuilder's
+metadata queries for edited rows are not served; the program's grids are read-only, so none
+are sent.
 
 Start: python3 stubs/sqlserver.py --data DIR --login NAME:PASSWORD [--port 1433]
 With --port 0 a free port is taken; the first line printed names it.
@@ -24,7 +26,7 @@ import sys
 import threading
 
 COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])   # Latin1_General_CI_AS
-DONE_MORE, DONE_ERROR, DONE_COUNT, DONE_ATTN = 0x01, 0x02, 0x10, 0x20
+DONE_MORE, DONE_ERROR, DONE_COUNT = 0x01, 0x02, 0x10
 CMD_SELECT, CMD_INSERT, CMD_DELETE, CMD_UPDATE = 0xC1, 0xC3, 0xC4, 0xC5
 CATALOG = ('sysdatabases', 'sysobjects', 'syscolumns', 'systypes')
 # SQL Server type names and their xtype codes, as systypes lists them.
@@ -52,7 +54,7 @@ class Server(socketserver.ThreadingTCPServer):
         self.lock = threading.Lock()
         self.sessions = {}
         self.next_spid = 51
-        self.started = self.last_monitor = datetime.datetime.now()
+        self.last_monitor = datetime.datetime.now()
         self.counters = {'packets_received': 0, 'packets_sent': 0, 'total_errors': 0, 'connections': 0}
         os.makedirs(data, exist_ok=True)
         open(self.db_path('master'), 'ab').close()
@@ -101,10 +103,13 @@ def unquote(name):
 
 
 def split_batch(text):
-    """Splits a batch at the semicolons that stand outside quotes, brackets and comments."""
+    """Splits a batch at the semicolons that stand outside quotes, brackets and comments, and
+    drops the N of N'...' text literals."""
     parts, cur, i, n = [], [], 0, len(text)
     while i < n:
         c = text[i]
+        if c == "'" and cur and cur[-1] in 'Nn' and not (len(cur) > 1 and (cur[-2][-1].isalnum() or cur[-2][-1] in '_@#$')):
+            cur.pop()
         if c in '\'"[':
             end = ']' if c == '[' else c
             j = i + 1
@@ -201,10 +206,6 @@ def sql_type(decl):
              'real': (4, 24), 'float': (8, 53), 'money': (8, 19), 'bit': (1, 1),
              'datetime': (8, 23), 'date': (3, 10), 'uniqueidentifier': (16, 0), 'text': (16, 0),
              'ntext': (16, 0), 'image': (16, 0)}
-    if base == 'integer':
-        base = 'int'
-    if base in ('double', 'double precision'):
-        base = 'float'
     if base in fixed:
         length, prec = fixed[base]
         return base, length, prec, 0
@@ -290,10 +291,6 @@ class Session(socketserver.BaseRequestHandler):
                     self.send(self.batch(data) if kind == 0x01 else self.rpc(data))
                 finally:
                     self.cmd = 'AWAITING COMMAND'
-            elif kind == 0x06:
-                self.send(done(DONE_ATTN))
-            else:
-                self.send(error_token(4002, 'The incoming tabular data stream (TDS) protocol stream is incorrect.') + done(DONE_ERROR))
 
     def prelogin(self):
         options = [(0x00, struct.pack('>BBHH', 14, 0, 1000, 0)), (0x01, b'\x02'), (0x02, b'\x00'), (0x03, b''), (0x04, b'\x00')]
@@ -326,7 +323,7 @@ class Session(socketserver.BaseRequestHandler):
             srv.count('total_errors')
             self.send(error_token(e.number, e.message, e.cls) + done(DONE_ERROR))
             return False
-        self.packet_size = max(512, min(packet_size or 4096, 32767))
+        self.packet_size = packet_size
         self.user, self.dbname = user, database
         self.db = sqlite3.connect(srv.db_path(database), isolation_level=None, timeout=5, check_same_thread=False)
         with srv.lock:
@@ -345,69 +342,22 @@ class Session(socketserver.BaseRequestHandler):
         return self.execute(text, {}, 0xFD, final=True)
 
     def rpc(self, data):
-        pos = struct.unpack_from('<I', data, 0)[0]
-        namelen = struct.unpack_from('<H', data, pos)[0]
-        pos += 2
-        if namelen == 0xFFFF:
-            name = {10: 'sp_executesql'}.get(struct.unpack_from('<H', data, pos)[0], '')
-            pos += 2
-        else:
-            name = data[pos:pos + 2 * namelen].decode('utf-16-le')
-            pos += 2 * namelen
-        pos += 2
+        # sp_executesql, sent by its number (0xFFFF, 10), then the option flags
+        pos = struct.unpack_from('<I', data, 0)[0] + 6
         values = []
-        while pos < len(data) and data[pos] not in (0x80, 0xFF):
+        while pos < len(data):
             n = data[pos]
             pname = data[pos + 1:pos + 1 + 2 * n].decode('utf-16-le')
             pos, value = self.read_param(data, pos + 2 + 2 * n)
             values.append((pname, value))
-        if name.lower() != 'sp_executesql' or not values:
-            out = error_token(2812, "Could not find stored procedure '%s'." % name) + done(DONE_ERROR, tok=0xFE)
-            self.server.count('total_errors')
-            return out
         params = dict((p.lstrip('@'), v) for p, v in values[2:])
         body = self.execute(values[0][1], params, 0xFF, final=False)
         return body + b'\x79' + struct.pack('<i', 0) + done(tok=0xFE)
 
     def read_param(self, data, pos):
-        t = data[pos]
-        pos += 1
-        if t in (0x26, 0x6D, 0x68):
-            pos += 1
-            n = data[pos]
-            raw = data[pos + 1:pos + 1 + n]
-            pos += 1 + n
-            if not n:
-                return pos, None
-            if t == 0x6D:
-                return pos, struct.unpack('<d' if n == 8 else '<f', raw)[0]
-            return pos, int.from_bytes(raw, 'little', signed=t == 0x26)
-        if t in (0xE7, 0xEF, 0xA7, 0xAF, 0xA5, 0xAD):
-            maxlen = struct.unpack_from('<H', data, pos)[0]
-            pos += 2 + (5 if t not in (0xA5, 0xAD) else 0)
-            if maxlen == 0xFFFF:
-                total = struct.unpack_from('<Q', data, pos)[0]
-                pos += 8
-                raw = b''
-                if total != 0xFFFFFFFFFFFFFFFF:
-                    while True:
-                        n = struct.unpack_from('<I', data, pos)[0]
-                        pos += 4
-                        if not n:
-                            break
-                        raw += data[pos:pos + n]
-                        pos += n
-                else:
-                    raw = None
-            else:
-                n = struct.unpack_from('<H', data, pos)[0]
-                pos += 2
-                raw = None if n == 0xFFFF else data[pos:pos + n]
-                pos += 0 if raw is None else n
-            if raw is None or t in (0xA5, 0xAD):
-                return pos, raw
-            return pos, raw.decode('utf-16-le' if t in (0xE7, 0xEF) else 'latin-1')
-        raise SqlError(8016, 'The parameter type 0x%02X is not supported.' % t)
+        """Reads an nvarchar value: type, max length, collation, length, text."""
+        n = struct.unpack_from('<H', data, pos + 8)[0]
+        return pos + 10 + n, data[pos + 10:pos + 10 + n].decode('utf-16-le')
 
     def execute(self, text, params, done_tok, final):
         out = bytearray()
@@ -439,8 +389,6 @@ class Session(socketserver.BaseRequestHandler):
             sql = {'begin': 'BEGIN', 'commit': 'COMMIT', 'rollback': 'ROLLBACK TO "%s"' % name if name else 'ROLLBACK',
                    'save': 'SAVEPOINT "%s"' % name}[verb]
             self.db.execute(sql)
-            return done(more, tok=done_tok)
-        if low.startswith('set '):
             return done(more, tok=done_tok)
         m = re.match(r'(create|drop)\s+database\s*(.*)$', stmt, re.I | re.S)
         if m:
