@@ -40,7 +40,7 @@ namespace SQLViewer
 			//
 			InitializeComponent();
 
-			// 前回接続したサーバー名を表示
+			// 前回「接続」を押したときに入力されていたサーバー名を表示
 			if(File.Exists(IniFile))
 			{
 				StreamReader sr = new StreamReader(IniFile);
@@ -124,7 +124,6 @@ namespace SQLViewer
 			this.rdoWindows.Size = new System.Drawing.Size(250, 20);
 			this.rdoWindows.TabIndex = 0;
 			this.rdoWindows.Text = "Windows 認証を使用する";
-			this.rdoWindows.CheckedChanged += new System.EventHandler(this.rdoLogin_CheckedChanged);
 			// 
 			// rdoSqlServer
 			// 
@@ -135,7 +134,6 @@ namespace SQLViewer
 			this.rdoSqlServer.TabIndex = 1;
 			this.rdoSqlServer.TabStop = true;
 			this.rdoSqlServer.Text = "SQL Server 認証を使用する";
-			this.rdoSqlServer.CheckedChanged += new System.EventHandler(this.rdoLogin_CheckedChanged);
 			// 
 			// labelUser
 			// 
@@ -184,7 +182,6 @@ namespace SQLViewer
 			// 
 			// btnCancel
 			// 
-			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnCancel.Location = new System.Drawing.Point(216, 178);
 			this.btnCancel.Name = "btnCancel";
@@ -195,9 +192,7 @@ namespace SQLViewer
 			// 
 			// frmConnect
 			// 
-			this.AcceptButton = this.btnConnect;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnCancel;
 			this.ClientSize = new System.Drawing.Size(300, 212);
 			this.Controls.Add(this.labelServer);
 			this.Controls.Add(this.txtServer);
@@ -208,7 +203,6 @@ namespace SQLViewer
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmConnect";
-			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "SQL Server への接続";
 			this.groupLogin.ResumeLayout(false);
@@ -224,7 +218,7 @@ namespace SQLViewer
 		}
 
 		// 入力内容から接続文字列クラスを作成する
-		// frmMain は各要素を区切りなしで連結するので、どの要素も ";" で終わる
+		// frmMain は各要素を区切りなしで連結するので、空でない要素は ";" で終わる
 		public ConnectionStringClass GetConClass()
 		{
 			ConnectionStringClass ConStrClass = new ConnectionStringClass();
@@ -247,13 +241,6 @@ namespace SQLViewer
 				ConStrClass.pPassword = string.Empty;
 			}
 			return ConStrClass;
-		}
-
-		// ユーザー名とパスワードは SQL Server 認証のときだけ入力できる
-		private void rdoLogin_CheckedChanged(object sender, System.EventArgs e)
-		{
-			txtUser.Enabled = rdoSqlServer.Checked;
-			txtPassword.Enabled = rdoSqlServer.Checked;
 		}
 
 		private void btnConnect_Click(object sender, System.EventArgs e)

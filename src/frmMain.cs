@@ -121,7 +121,6 @@ namespace SQLViewer
 
 			// Mono は既定フォントの大きさに合わせて子コントロールを拡大し、アンカー付きの
 			// 「実行」ボタンが画面の外に出るため、自動スケーリングをしない
-			// (AutoScaleBaseSize 5,12 の MS UI Gothic では倍率 1 なので変わらない)
 			this.AutoScale = false;
 
 			CurPath = System.IO.Directory.GetCurrentDirectory();

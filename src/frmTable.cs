@@ -384,7 +384,7 @@ namespace SQLViewer
 				XmlElement root = xdoc.DocumentElement;
 				// Settings are read by position, not by element name, in the layout that
 				// frmTableProperty writes: each value element is followed by its index element,
-				// which is stepped over. Each element must have a text child. A missing text
+				// which is stepped over. Each value element must have a text child. A missing text
 				// child makes FirstChild null and throws, and because every read comes before any
 				// assignment, no setting is applied at all.
 				XmlElement mainSetting = (XmlElement)root.FirstChild;

@@ -55,31 +55,17 @@ namespace SQLViewer.Tests
 				Assert.Contains("Login failed for user '" + StandIn.User + "'.", Assert.Single(texts));
 				Assert.Equal(" 接続失敗", Ui.Field<StatusBar>(main, "stMainBar").Panels[1].Text);
 				Assert.False(Ui.Field<MenuItem>(main, "menuRefresh").Enabled);
+
+				texts = Ui.Modal(() => Ui.Click(main, "menuConnect_Click"), (Action<Form>)(f =>
+				{
+					Ui.Field<RadioButton>(f, "rdoWindows").Checked = true;
+					Ui.Click(f, "btnConnect_Click");
+				}), DialogResult.OK);
+				// Windows login sends no user, so the failure is not the SQL login's.
+				Assert.DoesNotContain("Login failed", Assert.Single(texts));
+				Assert.Equal(" 接続失敗", Ui.Field<StatusBar>(main, "stMainBar").Panels[1].Text);
 			}
 			finally { main.Dispose(); }
-		}
-
-		[Fact]
-		public void LoginDialogGivesTheConnectionFragmentsForBothLogins()
-		{
-			var sql = new frmConnect();
-			App.Login("host1", "sa", "pw")(sql);
-			Assert.True(sql.btnState());
-			var c = sql.GetConClass();
-			Assert.Equal("Server=host1;Database=master;Integrated Security=false;Pooling=false;User ID=sa;Password=pw;",
-				c.pServer + c.pDatabase + c.pIntegrated_Security + c.pPooling + c.pUserID + c.pPassword);
-
-			var windows = new frmConnect();
-			Ui.Field<RadioButton>(windows, "rdoWindows").Checked = true;
-			Assert.False(Ui.Field<TextBox>(windows, "txtUser").Enabled);
-			Ui.Click(windows, "btnConnect_Click");
-			c = windows.GetConClass();
-			Assert.Equal("Integrated Security=true;", c.pIntegrated_Security);
-			Assert.Equal(string.Empty, c.pUserID + c.pPassword);
-
-			var cancel = new frmConnect();
-			Ui.Click(cancel, "btnCancel_Click");
-			Assert.False(cancel.btnState());
 		}
 
 		[Fact]

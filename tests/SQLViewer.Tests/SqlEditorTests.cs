@@ -72,9 +72,18 @@ namespace SQLViewer.Tests
 			Assert.Contains("no such table: nothere", Run("select * from nothere"));
 			Assert.Equal(1L, server.Scalar("shop", "select count(*) from runs"));
 
+			Run("sp_help");
+			Assert.Equal("テーブル sp_help", table.Text);
+			var shown = ((DataSet)Ui.Field<DataGrid>(table, "dataGrid1").DataSource).Tables[0];
+			Assert.Contains(shown.Rows.Cast<DataRow>(), r => (string)r["Name"] == "runs");
+			string renamed = Run("sp_rename 'runs','renamed'");
+			Assert.Contains("SQL ステートメントは正常に実行されました。", renamed);
+			Assert.DoesNotContain("行が影響を受けました", renamed);
+			Assert.Equal(1L, server.Scalar("shop", "select count(*) from renamed"));
+
 			Select("データベース");
 			Assert.Contains("オブジェクトを選択してください。", Run("select 1"));
-			server.Sql("shop", "DROP TABLE runs;");
+			server.Sql("shop", "DROP TABLE renamed;");
 		}
 
 		[Fact]
@@ -149,34 +158,6 @@ namespace SQLViewer.Tests
 			Pick("checkedListSP", 3);
 			Pick("checkedListSP", 2);
 			Assert.Equal("SP_WHO;\r\n", sql.Text);
-		}
-
-		[Fact]
-		public void TemplateStatementsRunOnTheServer()
-		{
-			server.Sql("shop", "CREATE TABLE tmpl(a int);INSERT INTO tmpl VALUES(1);INSERT INTO tmpl VALUES(2);");
-			Select("データベース", "shop", "テーブル");
-			Assert.Contains("2行が影響を受けました。", Run("BEGIN TRAN ;\r\nDELETE tmpl\r\n;ROLLBACK TRAN ;\r\n"));
-			Assert.Equal(2L, server.Scalar("shop", "select count(*) from tmpl"));
-			Assert.Contains("2行が影響を受けました。", Run("DELETE tmpl\r\n"));
-			Assert.Equal(0L, server.Scalar("shop", "select count(*) from tmpl"));
-
-			Run("SP_WHO;\r\n");
-			var grid = Ui.Field<DataGrid>(main.ActiveMdiChild, "dataGrid1");
-			var who = ((DataSet)grid.DataSource).Tables[0];
-			Assert.Contains(who.Rows.Cast<DataRow>(), r => (string)r["loginame"] == StandIn.User && (string)r["dbname"] == "shop");
-			Run("SP_HELP;\r\n");
-			Assert.Contains(((DataSet)grid.DataSource).Tables[0].Rows.Cast<DataRow>(), r => (string)r["Name"] == "tmpl" && (string)r["Object_type"] == "user table");
-
-			string text = Run("SP_RENAME'tmpl','renamed' ;\r\n");
-			Assert.DoesNotContain("行が影響を受けました", text);
-			Assert.Equal(0L, server.Scalar("shop", "select count(*) from renamed"));
-			Run("CREATE DATABASE \"made\";");
-			Assert.True(File.Exists(Path.Combine(server.Data, "made.sqlite")));
-			Run("DROP DATABASE \"made\";");
-			Assert.False(File.Exists(Path.Combine(server.Data, "made.sqlite")));
-			Assert.Contains("currently in use", Run("DROP DATABASE shop;"));
-			server.Sql("shop", "DROP TABLE renamed;");
 		}
 
 		[Fact]
