@@ -65,9 +65,9 @@ class Server(socketserver.ThreadingTCPServer):
     def databases(self):
         return sorted(f[:-7] for f in os.listdir(self.data) if f.endswith('.sqlite'))
 
-    def count(self, key, n=1):
+    def count(self, key):
         with self.lock:
-            self.counters[key] += n
+            self.counters[key] += 1
 
 
 def ucs2(s):
@@ -90,9 +90,9 @@ def done(status=0, cmd=0, rows=0, tok=0xFD):
     return struct.pack('<BHHQ', tok, status, cmd, rows)
 
 
-def error_token(number, message, cls=16, tok=0xAA):
+def error_token(number, message, cls=16):
     body = struct.pack('<iBB', number, 1, cls) + us_varchar(message) + b_varchar('SQLVIEWER-STUB') + b_varchar('') + struct.pack('<i', 1)
-    return token(tok, body)
+    return token(0xAA, body)
 
 
 def unquote(name):
