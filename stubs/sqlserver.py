@@ -4,7 +4,8 @@
 A small TDS 7.4 server on 127.0.0.1 whose SQL work is done by SQLite, one file per
 database in the data folder (DIR/<name>.sqlite; master always exists). It answers what the
 program's own code sends through System.Data.SqlClient in its jobs: the pre-login and login
-handshake (one SQL Server login, no encryption, no Windows login), SQL batches and
+handshake (one SQL Server login, no encryption, no Windows login), SQL batches (statements
+end at a semicolon or at a line break before a line that starts a statement) and
 sp_executesql calls with nvarchar parameters, the catalog tables sysdatabases, sysobjects,
 syscolumns and systypes computed from each database's real schema, N'...' text literals, and
 the T-SQL of the program's templates that SQLite does not take (transactions, DELETE without
@@ -102,10 +103,29 @@ def unquote(name):
     return name
 
 
+STARTS = ('SELECT', 'INSERT', 'UPDATE', 'DELETE', 'CREATE', 'DROP', 'ALTER', 'EXEC', 'EXECUTE',
+          'BEGIN', 'COMMIT', 'ROLLBACK', 'SAVE')
+
+
+def starts_statement(line, before):
+    """Whether a line after the statement text `before` begins a new statement: it starts with
+    a statement word, not a SELECT that UNION, ALL, EXCEPT, INTERSECT, AS or an INSERT without
+    VALUES or SELECT yet asks for."""
+    word = re.match(r'\s*(\w*)', line).group(1).upper()
+    if not before.strip() or not (word in STARTS or word.startswith('SP_')):
+        return False
+    if word != 'SELECT':
+        return True
+    last = re.search(r'(\w*)\W*$', before).group(1).upper()
+    return last not in ('UNION', 'ALL', 'EXCEPT', 'INTERSECT', 'AS') and not re.match(
+        r'\s*INSERT\b(?!.*\b(VALUES|SELECT)\b)', before, re.I | re.S)
+
+
 def split_batch(text):
-    """Splits a batch at the semicolons that stand outside quotes, brackets and comments, and
-    drops the N of N'...' text literals."""
-    parts, cur, i, n = [], [], 0, len(text)
+    """Splits a batch at the semicolons that stand outside quotes, brackets and comments, and at
+    the line breaks outside parentheses before a line that starts a new statement; drops the N
+    of N'...' text literals."""
+    parts, cur, i, n, depth = [], [], 0, len(text), 0
     while i < n:
         c = text[i]
         if c == "'" and cur and cur[-1] in 'Nn' and not (len(cur) > 1 and (cur[-2][-1].isalnum() or cur[-2][-1] in '_@#$')):
@@ -128,11 +148,12 @@ def split_batch(text):
         elif text.startswith('/*', i):
             j = text.find('*/', i + 2)
             i = n if j < 0 else j + 2
-        elif c == ';':
+        elif c == ';' or (c == '\n' and depth == 0 and starts_statement(text[i + 1:], ''.join(cur))):
             parts.append(''.join(cur))
-            cur = []
+            cur, depth = [], 0
             i += 1
         else:
+            depth += (c == '(') - (c == ')')
             cur.append(c)
             i += 1
     parts.append(''.join(cur))

@@ -118,6 +118,12 @@ namespace SQLViewer.Tests
 			Pick("checkedListSQL", 0);
 			Pick("checkedListSQL", 2);
 			Assert.Equal("select 1 as one\r\nselect 3 as three\r\n", sql.Text);
+			log.Clear();
+			Assert.Empty(Ui.Modal(() => Ui.Click(main, "btnExec_Click")));
+			Assert.Contains("SQL ステートメントは正常に実行されました。", log.Text);
+			Assert.DoesNotContain("error", log.Text);
+			var shown = ((DataSet)Ui.Field<DataGrid>(main.ActiveMdiChild, "dataGrid1").DataSource).Tables[0];
+			Assert.Equal("1", shown.Rows[0]["one"].ToString());
 			Ui.Click(main, "menuItem2_Click");
 			Assert.Empty(history.Items);
 		}
