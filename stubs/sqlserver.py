@@ -107,12 +107,15 @@ STARTS = ('SELECT', 'INSERT', 'UPDATE', 'DELETE', 'CREATE', 'DROP', 'ALTER', 'EX
           'BEGIN', 'COMMIT', 'ROLLBACK', 'SAVE')
 
 
-def starts_statement(line, before):
-    """Whether a line after the statement text `before` begins a new statement: it starts with
-    a statement word, not a SELECT that UNION, ALL, EXCEPT, INTERSECT, AS or an INSERT without
-    VALUES or SELECT yet asks for."""
-    word = re.match(r'\s*(\w*)', line).group(1).upper()
-    if not before.strip() or not (word in STARTS or word.startswith('SP_')):
+def starts_statement(text, pos, cur):
+    """Whether the line at text[pos] begins a new statement after the pieces `cur` of the
+    current one: it starts with a statement word, not a SELECT that UNION, ALL, EXCEPT,
+    INTERSECT, AS or an INSERT without VALUES or SELECT yet asks for."""
+    word = re.compile(r'\s*(\w*)').match(text, pos).group(1).upper()
+    if not (word in STARTS or word.startswith('SP_')):
+        return False
+    before = ''.join(cur)
+    if not before.strip():
         return False
     if word != 'SELECT':
         return True
@@ -148,7 +151,7 @@ def split_batch(text):
         elif text.startswith('/*', i):
             j = text.find('*/', i + 2)
             i = n if j < 0 else j + 2
-        elif c == ';' or (c == '\n' and depth == 0 and starts_statement(text[i + 1:], ''.join(cur))):
+        elif c == ';' or (c == '\n' and depth == 0 and starts_statement(text, i + 1, cur)):
             parts.append(''.join(cur))
             cur, depth = [], 0
             i += 1
