@@ -1404,7 +1404,7 @@ namespace SQLViewer
 					//	テーブルフォームにデータソースをセット
 					string colSQL = "SELECT syscolumns.name FROM syscolumns " +
 						"LEFT OUTER JOIN sysobjects ON syscolumns.id = sysobjects.id " +
-						"JOIN systypes ON syscolumns.xtype = systypes.xtype " +
+						"JOIN systypes ON syscolumns.xusertype = systypes.xusertype " +
 						"WHERE sysobjects.name = @tbl " +
 						"order by syscolumns.colid;";
 
@@ -1465,6 +1465,8 @@ namespace SQLViewer
 					}
 					catch(Exception err)
 					{
+						//エラー時もクローズ
+						con.Close();
 						MessageBox.Show(err.Message,"テーブル表示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 					}					
 
@@ -1905,9 +1907,9 @@ namespace SQLViewer
 
 				try
 				{
-					// ExecuteNonQuery runs the statement first. For SELECT and sp_ text,
-					// Adapter.Fill below sends the same text a second time to fetch the rows.
-					int result = select.ExecuteNonQuery();
+					// SELECT and sp_ text shown in the grid is run once, by Adapter.Fill below;
+					// every other branch runs it with ExecuteNonQuery.
+					int result = -1;
 
 					//SELECT文のみ　テーブルグリッド表示 
 					if(	String.Compare( txtSQL.Text , 0 , "select" , 0 , 6 , true ) == 0 ||
@@ -1933,6 +1935,7 @@ namespace SQLViewer
 							}
 							else
 							{
+								select.ExecuteNonQuery();
 								MessageBox.Show("テーブルフォームを追加してください。");
 
 								txtSqlLog.Text = txtSqlLog.Text + ">>>>>>>>>>>>>>>>>>>>>>\r\n";
@@ -1943,6 +1946,7 @@ namespace SQLViewer
 						}
 						else
 						{
+							result = select.ExecuteNonQuery();
 							txtSqlLog.Text = txtSqlLog.Text + ">>>>>>>>>>>>>>>>>>>>>>\r\n";
 							txtSqlLog.Text = txtSqlLog.Text + select.CommandText + "\r\n";
 							txtSqlLog.Text = txtSqlLog.Text + "SQL ステートメントは正常に実行されました。\r\n";
@@ -1959,6 +1963,7 @@ namespace SQLViewer
 					}
 					else
 					{
+						result = select.ExecuteNonQuery();
 						//結果をSQLエディタへ出力
 						txtSqlLog.Text = txtSqlLog.Text + ">>>>>>>>>>>>>>>>>>>>>>\r\n";
 						txtSqlLog.Text = txtSqlLog.Text + select.CommandText + "\r\n";
@@ -2021,7 +2026,7 @@ namespace SQLViewer
 				", syscolumns.isnullable as ＮＵＬＬ " +
 				"FROM syscolumns " +
 				"LEFT OUTER JOIN sysobjects ON syscolumns.id = sysobjects.id " +
-				"JOIN systypes ON syscolumns.xtype = systypes.xtype " +
+				"JOIN systypes ON syscolumns.xusertype = systypes.xusertype " +
 				"WHERE sysobjects.name = '" + name + "' " +
 				"order by syscolumns.colid;";
 			return colSQL;

@@ -30,7 +30,8 @@ COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])   # Latin1_General_CI_AS
 DONE_MORE, DONE_ERROR, DONE_COUNT = 0x01, 0x02, 0x10
 CMD_SELECT, CMD_INSERT, CMD_DELETE, CMD_UPDATE = 0xC1, 0xC3, 0xC4, 0xC5
 CATALOG = ('sysdatabases', 'sysobjects', 'syscolumns', 'systypes')
-# SQL Server type names and their xtype codes, as systypes lists them.
+# SQL Server type names and their xtype codes, as systypes lists them; each is its own xusertype.
+# systypes also lists sysname, which shares nvarchar's xtype and has xusertype 256.
 TYPES = [('image', 34), ('text', 35), ('uniqueidentifier', 36), ('date', 40), ('tinyint', 48),
          ('smallint', 52), ('int', 56), ('real', 59), ('money', 60), ('datetime', 61),
          ('float', 62), ('ntext', 99), ('bit', 104), ('decimal', 106), ('numeric', 108),
@@ -463,10 +464,10 @@ class Session(socketserver.BaseRequestHandler):
             db.execute('DROP TABLE IF EXISTS temp.%s' % t)
         db.execute('CREATE TEMP TABLE sysdatabases(name TEXT, dbid INTEGER)')
         db.execute('CREATE TEMP TABLE sysobjects(id INTEGER, name TEXT, xtype TEXT)')
-        db.execute('CREATE TEMP TABLE syscolumns(id INTEGER, name TEXT, colid INTEGER, xtype INTEGER, length INTEGER, prec INTEGER, scale INTEGER, isnullable INTEGER)')
-        db.execute('CREATE TEMP TABLE systypes(name TEXT, xtype INTEGER)')
+        db.execute('CREATE TEMP TABLE syscolumns(id INTEGER, name TEXT, colid INTEGER, xtype INTEGER, xusertype INTEGER, length INTEGER, prec INTEGER, scale INTEGER, isnullable INTEGER)')
+        db.execute('CREATE TEMP TABLE systypes(name TEXT, xtype INTEGER, xusertype INTEGER)')
         db.executemany('INSERT INTO temp.sysdatabases VALUES(?, ?)', [(n, i + 1) for i, n in enumerate(self.server.databases())])
-        db.executemany('INSERT INTO temp.systypes VALUES(?, ?)', TYPES)
+        db.executemany('INSERT INTO temp.systypes VALUES(?, ?, ?)', [(n, x, x) for n, x in TYPES] + [('sysname', 231, 256)])
         objects = [(name, 'S' if name.startswith('sqlite_') else 'U' if kind == 'table' else 'V', 'main')
                    for kind, name in db.execute("SELECT type, name FROM main.sqlite_master WHERE type IN ('table', 'view')")]
         objects += [('sqlite_master', 'S', 'main')] + [(t, 'S', 'temp') for t in CATALOG]
@@ -474,8 +475,8 @@ class Session(socketserver.BaseRequestHandler):
             db.execute('INSERT INTO temp.sysobjects VALUES(?, ?, ?)', (oid, name, xtype))
             for cid, cname, decl, notnull, _, pk in db.execute('PRAGMA %s.table_info("%s")' % (schema, name.replace('"', '""'))).fetchall():
                 tname, length, prec, scale = sql_type(decl)
-                db.execute('INSERT INTO temp.syscolumns VALUES(?, ?, ?, ?, ?, ?, ?, ?)',
-                           (oid, cname, cid + 1, TYPE_CODE[tname], length, prec, scale, 0 if notnull else 1))
+                db.execute('INSERT INTO temp.syscolumns VALUES(?, ?, ?, ?, ?, ?, ?, ?, ?)',
+                           (oid, cname, cid + 1, TYPE_CODE[tname], TYPE_CODE[tname], length, prec, scale, 0 if notnull else 1))
 
     def sp_help(self):
         kinds = {'U': 'user table', 'V': 'view', 'S': 'system table'}

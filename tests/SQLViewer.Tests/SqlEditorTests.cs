@@ -71,6 +71,8 @@ namespace SQLViewer.Tests
 			Assert.Contains("1行が影響を受けました。", Run("CREATE TABLE runs(a int);INSERT INTO runs VALUES(1)"));
 			Assert.Contains("no such table: nothere", Run("select * from nothere"));
 			Assert.Equal(1L, server.Scalar("shop", "select count(*) from runs"));
+			Run("select a from runs\r\nupdate runs set a = a + 1");
+			Assert.Equal(2L, server.Scalar("shop", "select a from runs"));
 
 			Run("sp_help");
 			Assert.Equal("テーブル sp_help", table.Text);

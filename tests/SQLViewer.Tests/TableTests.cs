@@ -34,6 +34,11 @@ namespace SQLViewer.Tests
 		[Fact]
 		public void TableDataFillsTheActiveWindowAndTheRecordList()
 		{
+			server.Sql("shop", "CREATE TABLE gone(a int);");
+			Ui.Click(main, "menuRefresh_Click");
+			server.Sql("shop", "DROP TABLE gone;");
+			var texts = Ui.Modal(() => App.Open(main, "データベース", "shop", "テーブル", "gone", "テーブルデータ"), DialogResult.OK);
+			Assert.Contains("no such table: gone", Assert.Single(texts));
 			App.Open(main, "データベース", "shop", "テーブル", "items", "テーブルデータ");
 			var table = Shown();
 			Assert.Equal(3, table.Rows.Count);
