@@ -119,6 +119,7 @@ namespace SQLViewer
 			for (int time = defVal; time <= 100; time+=incVal, time++)
 			{
 				this.Opacity = (double)time / 100;
+				System.Threading.Thread.Sleep(10);
 			}
 		}
 
@@ -130,6 +131,7 @@ namespace SQLViewer
 			for (int time = 100; time >= 0; time-=decVal, time--)
 			{
 				this.Opacity = (double)time / 100;
+				System.Threading.Thread.Sleep(10);
 			}
 		}
 
@@ -158,10 +160,19 @@ namespace SQLViewer
 			g.DrawString(msgStr3, Fnt13, myBrushFore2, 30, 90);
 			g.DrawString(userStr, Fnt1, myBrushFore3, 220, 90);
 
-			// The icon path is relative and is resolved against the current working directory on
-			// every repaint.
-			Bitmap bmp = new Bitmap("AppMDI.ico");
+			// The icon is read from the program's folder on every repaint.
+			Bitmap bmp = new Bitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AppMDI.ico"));
 			g.DrawImage(bmp, 3, 15, bmp.Height, bmp.Width);
+
+			bmp.Dispose();
+			Fnt1.Dispose();
+			Fnt11.Dispose();
+			Fnt12.Dispose();
+			Fnt13.Dispose();
+			myPen.Dispose();
+			myBrushFore.Dispose();
+			myBrushFore2.Dispose();
+			myBrushFore3.Dispose();
 		}
 	}
 }

@@ -88,8 +88,8 @@ namespace SQLViewer
 			string baseDir = @"Sample.xml";
 
 			// This file name is relative to the current working directory, and a missing file
-			// throws here, outside the try, so no message box reports it.
-			FileStream fs = new FileStream(baseDir, FileMode.Open);
+			// throws here, outside the try, so no message box reports it. The file is only read.
+			FileStream fs = new FileStream(baseDir, FileMode.Open, FileAccess.Read);
 			DataSet dataSet = new System.Data.DataSet();
 			try
 			{
@@ -115,12 +115,13 @@ namespace SQLViewer
 			// With no resolver, the settings file cannot pull in external entities or DTDs.
 			cdoc.XmlResolver = null;
 			string settingFile = defineConfig.UserConfigFile;
-			// The load is outside the try, so a missing or malformed settings file is not caught
-			// by the handler below.
-			cdoc.Load(settingFile);
 
 			try
 			{
+				// A missing or malformed settings file is reported below, and the grid keeps its
+				// default style.
+				cdoc.Load(settingFile);
+
 				// Only the val_ values are applied. A colour name that Color.FromName does not
 				// recognise does not throw; it yields a colour with IsKnownColor false.
 				string col_1 = string.Empty; string val_1 = string.Empty;

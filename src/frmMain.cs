@@ -1719,6 +1719,7 @@ namespace SQLViewer
 					/////////////////////////////////
 
 					string str = String.Empty;
+					StreamWriter csvWriter = null;
 
 					try
 					{
@@ -1733,7 +1734,7 @@ namespace SQLViewer
 
 								//csv 書き込み
 
-								StreamWriter sw = new StreamWriter(@saveCsvDialog.FileName,false,System.Text.Encoding.GetEncoding("shift_jis"));
+								StreamWriter sw = csvWriter = new StreamWriter(@saveCsvDialog.FileName,false,System.Text.Encoding.GetEncoding("shift_jis"));
 
 								//DataGridからデータを取得
 								///テーブルレコード数
@@ -1787,6 +1788,11 @@ namespace SQLViewer
 					catch (Exception eb)
 					{
 						MessageBox.Show(eb.Message);
+					}
+					finally
+					{
+						//例外時もファイルを閉じる
+						if(csvWriter != null) csvWriter.Close();
 					}
 
 					break;

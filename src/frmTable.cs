@@ -355,13 +355,13 @@ namespace SQLViewer
 			XmlDocument xdoc = new XmlDocument();
 			xdoc.XmlResolver = null;
 			string filename = "UserConfig.dcf";
-			// The path is relative, so it resolves against the current directory. The load sits
-			// outside the try, so a missing or malformed file throws out of the Load handler
-			// instead of reaching the message box below.
-			xdoc.Load(filename);
 
 			try
 			{
+				// The path is relative, so it resolves against the current directory. A missing
+				// or malformed file is reported by the message box below.
+				xdoc.Load(filename);
+
 				// DataGrid Color
 				string DG_CaptionBackColor;
 				string DG_CaptionForeColor;
@@ -580,6 +580,7 @@ namespace SQLViewer
 					{
 						string colCpt = String.Empty;
 						string strDat = String.Empty;
+						StreamWriter sw = null;
 
 						try
 						{
@@ -594,7 +595,7 @@ namespace SQLViewer
 								// Overwrites any existing file. Characters that Shift-JIS cannot
 								// encode are written with the encoder's replacement character, not
 								// rejected.
-								StreamWriter sw = new StreamWriter(saveCsvDialog.FileName, false,System.Text.Encoding.GetEncoding("shift_jis"));
+								sw = new StreamWriter(saveCsvDialog.FileName, false,System.Text.Encoding.GetEncoding("shift_jis"));
 								DataSet CsvDataSet = (DataSet)dataGrid1.DataSource;
 								// The header columns come from the first table, whatever
 								// DataMember the grid shows.
@@ -651,6 +652,11 @@ namespace SQLViewer
 						catch(Exception ec)
 						{
 							MessageBox.Show(ec.Message);
+						}
+						finally
+						{
+							//例外時もファイルを閉じる
+							if(sw != null) sw.Close();
 						}
 
 					}

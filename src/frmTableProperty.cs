@@ -745,6 +745,7 @@ namespace SQLViewer
 			// Modal preview; nothing from this form is passed to it, so it can only show what was
 			// last written to file.
 			dgSample.ShowDialog();
+			dgSample.Dispose();
 
 		}
 
@@ -1212,6 +1213,8 @@ namespace SQLViewer
 
 			font.Dispose();
 			drawBrush.Dispose();
+			grBmp.Dispose();
+			bmp.Dispose();
 		}
 
 		/// <summary>
@@ -1393,11 +1396,11 @@ namespace SQLViewer
 			// With no resolver, external DTDs and entities are not fetched while the definition
 			// file loads.
 			doc.XmlResolver = null;
-			// The load sits outside the try. A missing or malformed file throws to the caller;
-			// frmTableProperty_Load's catch handles it at startup.
-			doc.Load(OpenFilePath);
 			try
 			{
+				// A missing or malformed file is reported by the catch below.
+				doc.Load(OpenFilePath);
+
 				String CaptionBackColorText = String.Empty;
 				String CaptionBackColorIndex = String.Empty;
 				String CaptionForeColorText = String.Empty;

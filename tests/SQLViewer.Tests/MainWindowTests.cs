@@ -60,6 +60,12 @@ namespace SQLViewer.Tests
 				Ui.Pump();
 				Assert.NotEqual(main.MdiChildren[0].Left, main.MdiChildren[1].Left);
 				Ui.Click(main, "menuTForm_Arrange_Click");
+
+				// Without UserConfig.dcf a new window reports it and still opens.
+				File.Move(defineConfig.UserConfigFile, "UserConfig.moved");
+				try { Assert.Single(Ui.Modal(() => Ui.Click(main, "menuAddForm_Click"), DialogResult.OK)); }
+				finally { File.Move("UserConfig.moved", defineConfig.UserConfigFile); }
+				Assert.Equal(3, main.MdiChildren.Length);
 			}
 			finally { main.Dispose(); }
 		}
@@ -109,7 +115,11 @@ namespace SQLViewer.Tests
 					using (var g = Graphics.FromImage(bmp))
 					{
 						g.Clear(Color.White);
-						Ui.Call(about, "About_Paint", about, new PaintEventArgs(g, about.ClientRectangle));
+						// The icon is found from another working folder too.
+						string folder = Directory.GetCurrentDirectory();
+						Directory.SetCurrentDirectory(Path.GetTempPath());
+						try { Ui.Call(about, "About_Paint", about, new PaintEventArgs(g, about.ClientRectangle)); }
+						finally { Directory.SetCurrentDirectory(folder); }
 						Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(60, 22).ToArgb());
 					}
 					Ui.Click(about, "btnOK_Click");

@@ -71,6 +71,9 @@ namespace SQLViewer.Tests
 				Assert.Empty(Ui.Modal(() => Ui.Click(prop, "btnOpenFile_Click"), file));
 				Assert.Equal(Index(KnownColor.Navy), caption.SelectedIndex);
 				Assert.Equal(Index(KnownColor.Honeydew), alternating.SelectedIndex);
+				File.WriteAllText(file, "<UserConfig>");
+				var texts = Ui.Modal(() => Ui.Click(prop, "btnOpenFile_Click"), file, DialogResult.OK, DialogResult.OK);
+				Assert.Equal("未定義箇所を定義するか、デフォルトボタンをクリックしてください。", texts[1]);
 
 				Ui.Click(prop, "btnDefault_Click");
 				Ui.Click(prop, "btnApply_Click");
