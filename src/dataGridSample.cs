@@ -87,13 +87,14 @@ namespace SQLViewer
 			// XMLをデータグリッドに表示
 			string baseDir = @"Sample.xml";
 
-			// This file name is relative to the current working directory, and a missing file
-			// throws here, outside the try, so no message box reports it. The file is only read.
-			FileStream fs = new FileStream(baseDir, FileMode.Open, FileAccess.Read);
+			FileStream fs = null;
 			DataSet dataSet = new System.Data.DataSet();
 			try
 			{
-				// Read errors are shown and the method carries on, so the grid styling below still
+				// This file name is relative to the current working directory. The file is only
+				// read.
+				fs = new FileStream(baseDir, FileMode.Open, FileAccess.Read);
+				// Open and read errors are shown and the method carries on, so the grid styling below still
 				// runs over an empty grid.
 				dataSet.ReadXml(fs);
 				this.dataGrid1.DataSource = dataSet;
@@ -105,7 +106,7 @@ namespace SQLViewer
 			finally
 			{
 				// The stream is closed whether or not the read succeeded.
-				fs.Close();
+				if(fs != null) fs.Close();
 				fs = null;
 			}
             

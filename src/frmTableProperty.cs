@@ -959,8 +959,8 @@ namespace SQLViewer
 			}
 			catch(System.Exception)
 			{
-				// Any failure while filling the lists or reading UserConfig.dcf ends here. Lists
-				// filled before the failure keep their items.
+				// Any failure while filling the lists ends here; importUserDCF reports its own.
+				// Lists filled before the failure keep their items.
 				MessageBox.Show("未定義箇所を定義するか、デフォルトボタンをクリックしてください。","デフォルト",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			}
 		}

@@ -75,6 +75,13 @@ namespace SQLViewer.Tests
 				var texts = Ui.Modal(() => Ui.Click(prop, "btnOpenFile_Click"), file, DialogResult.OK, DialogResult.OK);
 				Assert.Equal("未定義箇所を定義するか、デフォルトボタンをクリックしてください。", texts[1]);
 
+				// From another working folder the preview reports the missing files and still opens.
+				string folder = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(Path.GetTempPath());
+				try { texts = Ui.Modal(() => Ui.Click(prop, "btnOpenDataGrid_Click"), (Action<Form>)(f => f.DialogResult = DialogResult.Cancel), DialogResult.OK, DialogResult.OK); }
+				finally { Directory.SetCurrentDirectory(folder); }
+				Assert.Contains("Sample.xml", texts[0]);
+
 				Ui.Click(prop, "btnDefault_Click");
 				Ui.Click(prop, "btnApply_Click");
 				Assert.Equal("ActiveCaption", Values(defineConfig.UserConfigFile)[0]);
