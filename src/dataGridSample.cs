@@ -94,8 +94,8 @@ namespace SQLViewer
 				// This file name is relative to the current working directory. The file is only
 				// read.
 				fs = new FileStream(baseDir, FileMode.Open, FileAccess.Read);
-				// Open and read errors are shown and the method carries on, so the grid styling below still
-				// runs over an empty grid.
+				// Open and read errors are shown and the method carries on, so the grid styling
+				// below still runs over an empty grid.
 				dataSet.ReadXml(fs);
 				this.dataGrid1.DataSource = dataSet;
 			}

@@ -1734,7 +1734,7 @@ namespace SQLViewer
 
 								//csv 書き込み
 
-								StreamWriter sw = csvWriter = new StreamWriter(@saveCsvDialog.FileName,false,System.Text.Encoding.GetEncoding("shift_jis"));
+								csvWriter = new StreamWriter(@saveCsvDialog.FileName,false,System.Text.Encoding.GetEncoding("shift_jis"));
 
 								//DataGridからデータを取得
 								///テーブルレコード数
@@ -1767,10 +1767,10 @@ namespace SQLViewer
 									str = str + "\r\n";
 								}
 								//csv 出力
-								sw.WriteLine(str);
+								csvWriter.WriteLine(str);
 
 								//ファイルを閉じる
-								sw.Close();
+								csvWriter.Close();
 
 								txtSqlLog.Text = txtSqlLog.Text + ">>>>>>>>>>>>>>>>>>>>>>\r\n";
 								txtSqlLog.Text = txtSqlLog.Text + "ファイルに出力しました。\r\n";
