@@ -115,13 +115,12 @@ namespace SQLViewer
 			XmlDocument cdoc = new XmlDocument();
 			// With no resolver, the settings file cannot pull in external entities or DTDs.
 			cdoc.XmlResolver = null;
-			string settingFile = defineConfig.UserConfigFile;
 
 			try
 			{
 				// A missing or malformed settings file is reported below, and the grid keeps its
 				// default style.
-				cdoc.Load(settingFile);
+				cdoc.Load(defineConfig.UserConfigFile);
 
 				// Only the val_ values are applied. A colour name that Color.FromName does not
 				// recognise does not throw; it yields a colour with IsKnownColor false.

@@ -7,7 +7,7 @@ namespace SQLViewer
 	/// </summary>
 	public class defineConfig
 	{
-		// DB接続設定
+		// 既定の表示設定ファイル
 		public const string NormalConfigFile = "DefaultConfig.dcf";
 		/// <summary>
 		/// The grid window loads this relative file name as the XML that sets its colours and

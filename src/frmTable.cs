@@ -354,13 +354,12 @@ namespace SQLViewer
 		{
 			XmlDocument xdoc = new XmlDocument();
 			xdoc.XmlResolver = null;
-			string filename = "UserConfig.dcf";
 
 			try
 			{
 				// The path is relative, so it resolves against the current directory. A missing
 				// or malformed file is reported by the message box below.
-				xdoc.Load(filename);
+				xdoc.Load(defineConfig.UserConfigFile);
 
 				// DataGrid Color
 				string DG_CaptionBackColor;

@@ -682,10 +682,9 @@ namespace SQLViewer
 			// The file dialogs can change the current directory, so it is restored before writing
 			// the relative UserConfig.dcf.
 			Directory.SetCurrentDirectory(CurPath);
-			string UserPath = "UserConfig.dcf";
 			// Saves the current selections, then closes. Cancel closes without writing, but
 			// anything already written by Apply stays.
-			exportUserDCF(UserPath);
+			exportUserDCF(defineConfig.UserConfigFile);
 			this.Close();
 		}
 
@@ -709,8 +708,7 @@ namespace SQLViewer
 		{
 			// dcfファイルに書き込み
 			Directory.SetCurrentDirectory(CurPath);
-			string UserPath = "UserConfig.dcf";
-			exportUserDCF(UserPath);
+			exportUserDCF(defineConfig.UserConfigFile);
 		}
 
 		private void btnSaveFile_Click(object sender, System.EventArgs e)
@@ -953,8 +951,7 @@ namespace SQLViewer
 				}
 
 				// ユーザファイルを開く。
-				string UserPath = "UserConfig.dcf";
-				importUserDCF(UserPath);
+				importUserDCF(defineConfig.UserConfigFile);
 
 			}
 			catch(System.Exception)
@@ -1572,8 +1569,7 @@ namespace SQLViewer
 			doc.XmlResolver = null;
 			// Relative path, resolved against the current directory that btnDefault_Click resets
 			// to CurPath.
-			string DefaultPath = "DefaultConfig.dcf";
-			doc.Load(DefaultPath);
+			doc.Load(defineConfig.NormalConfigFile);
 			try
 			{
 				String CaptionBackColorText		= String.Empty;
