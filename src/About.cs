@@ -113,7 +113,7 @@ namespace SQLViewer
 		private void FadeIn(int defVal, int incVal)
 		{
 			// Opacity is set before the loop, so the form is already opaque when it first shows.
-			this.Opacity = (double)defVal;
+			this.Opacity = defVal;
 
 			// Each pass adds incVal plus one, so an incVal of 0 still moves forward by 1.
 			for (int time = defVal; time <= 100; time+=incVal, time++)
@@ -143,7 +143,6 @@ namespace SQLViewer
 			Font Fnt11 = new Font("Lucida Sans Unicode",17,FontStyle.Bold);
 			Font Fnt12 = new Font("Lucida Sans Unicode",14,FontStyle.Bold);
 			Font Fnt13 = new Font("Lucida Sans Unicode",10,FontStyle.Bold);
-			Pen myPen = new Pen(Color.CadetBlue);
 			SolidBrush myBrushFore = new SolidBrush(Color.DarkSlateBlue);
 			SolidBrush myBrushFore2 = new SolidBrush(Color.DarkSlateBlue);
 			SolidBrush myBrushFore3 = new SolidBrush(Color.Silver);
@@ -169,7 +168,6 @@ namespace SQLViewer
 			Fnt11.Dispose();
 			Fnt12.Dispose();
 			Fnt13.Dispose();
-			myPen.Dispose();
 			myBrushFore.Dispose();
 			myBrushFore2.Dispose();
 			myBrushFore3.Dispose();

@@ -152,8 +152,7 @@ namespace SQLViewer
 				// reordering an element shifts every later value.
 				XmlElement root = cdoc.DocumentElement;
 				XmlElement ctitle = (XmlElement)root.FirstChild;
-				XmlElement ccap = (XmlElement)ctitle.FirstChild;
-				XmlElement cnodeC1 = ccap;
+				XmlElement cnodeC1 = (XmlElement)ctitle.FirstChild;
 				// The first element maps straight to val_1, and from then on the elements
 				// alternate col_n, val_n.
 				val_1 = cnodeC1.FirstChild.Value;

@@ -320,7 +320,6 @@ namespace SQLViewer
 			this.dataGrid1.CaptionText = caption;
 
 			// Sqlの更新用(アップデート以外には使わない、、)
-			SqlAdapter = new SqlDataAdapter();
 			// The adapter is kept only for writing edits back. Its SelectCommand is what
 			// SqlCommandBuilder uses to generate the insert, update and delete commands.
 			SqlAdapter = adapter;
@@ -447,12 +446,12 @@ namespace SQLViewer
 					// The size must be a whole number, e.g. "9" gives 9.0f. "10.5" throws
 					// FormatException, which stops all later assignments; colours set above
 					// remain.
-					System.Drawing.Font font = new Font(DG_HeaderFont, (Single)(int.Parse(DG_HeaderFontSize)), FontStyle.Regular);
+					System.Drawing.Font font = new Font(DG_HeaderFont, int.Parse(DG_HeaderFontSize), FontStyle.Regular);
 					dataGrid1.HeaderFont = font;
 				}
 				else if(String.Compare(DG_HeaderFontStyle, "Bold")==0)
 				{
-					System.Drawing.Font font = new Font(DG_HeaderFont, (Single)(int.Parse(DG_HeaderFontSize)), FontStyle.Bold);
+					System.Drawing.Font font = new Font(DG_HeaderFont, int.Parse(DG_HeaderFontSize), FontStyle.Bold);
 					dataGrid1.HeaderFont = font;
 				}
 			
@@ -470,12 +469,12 @@ namespace SQLViewer
 				dataGrid1.ForeColor = Color.FromName(DG_ForeColor);
 				if(String.Compare(DG_FontStyle, "Regular")==0)
 				{
-					System.Drawing.Font font = new Font(DG_Font, (Single)(int.Parse(DG_FontSize)), FontStyle.Regular);
+					System.Drawing.Font font = new Font(DG_Font, int.Parse(DG_FontSize), FontStyle.Regular);
 					dataGrid1.Font = font;
 				}
 				else if(String.Compare(DG_FontStyle, "Bold")==0)
 				{
-					System.Drawing.Font font = new Font(DG_Font, (Single)(int.Parse(DG_FontSize)), FontStyle.Bold);
+					System.Drawing.Font font = new Font(DG_Font, int.Parse(DG_FontSize), FontStyle.Bold);
 					dataGrid1.Font = font;
 				}
 				dataGrid1.GridLineColor = Color.FromName(DG_GridLineColor);

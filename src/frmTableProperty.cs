@@ -1281,10 +1281,9 @@ namespace SQLViewer
 				// Stored as the text "false" or "true", at index 0 or 1.
 				string HeaderFlatMode = cmbHeaderFlatMode.SelectedItem.ToString();
 
-				string MyFile = SaveFileName;
 				// Creating the writer truncates any existing file, even if a later step fails.
 				// Open failures, such as a bad path, fall to the outer catch.
-				StreamWriter writer = new StreamWriter(MyFile);
+				StreamWriter writer = new StreamWriter(SaveFileName);
 				XmlTextWriter xtw = new XmlTextWriter(writer);
 
 				try
