@@ -85,7 +85,7 @@ namespace SQLViewer
 		private void dataGridSample_Load(object sender, System.EventArgs e)
 		{
 			// XMLをデータグリッドに表示
-			string baseDir = @"Sample.xml";
+			string sampleFile = @"Sample.xml";
 
 			FileStream fs = null;
 			DataSet dataSet = new System.Data.DataSet();
@@ -93,7 +93,7 @@ namespace SQLViewer
 			{
 				// This file name is relative to the current working directory. The file is only
 				// read.
-				fs = new FileStream(baseDir, FileMode.Open, FileAccess.Read);
+				fs = new FileStream(sampleFile, FileMode.Open, FileAccess.Read);
 				// Open and read errors are shown and the method carries on, so the grid styling
 				// below still runs over an empty grid.
 				dataSet.ReadXml(fs);
@@ -151,8 +151,8 @@ namespace SQLViewer
 				// of the root, then 41 following siblings in order. Inserting, removing or
 				// reordering an element shifts every later value.
 				XmlElement root = cdoc.DocumentElement;
-				XmlElement ctitle = (XmlElement)root.FirstChild;
-				XmlElement cnodeC1 = (XmlElement)ctitle.FirstChild;
+				XmlElement csettings = (XmlElement)root.FirstChild;
+				XmlElement cnodeC1 = (XmlElement)csettings.FirstChild;
 				// The first element maps straight to val_1, and from then on the elements
 				// alternate col_n, val_n.
 				val_1 = cnodeC1.FirstChild.Value;

@@ -1200,7 +1200,7 @@ namespace SQLViewer
 		{
 			ExecSQL();
 
-			bool b = false;
+			bool blnAppendFlag = false;
 
 			foreach(object o in checkedListSQL.Items)
 			{
@@ -1208,11 +1208,11 @@ namespace SQLViewer
 				// spacing is added as a new history entry.
 				if(String.Compare( txtSQL.Text , o.ToString() ) == 0 )
 				{
-					b = true;
+					blnAppendFlag = true;
 				}
 			}
 
-			if(b == false)
+			if(blnAppendFlag == false)
 			{
 				checkedListSQL.Items.Add(txtSQL.Text);
 			}
@@ -1479,7 +1479,7 @@ namespace SQLViewer
 		
 		}
 
-		private bool RefreshTreeDB(ConnectionStringClass conStrClasss)
+		private bool RefreshTreeDB(ConnectionStringClass conStrClass)
 		{
 			treeDB.Nodes.Clear();
 			con.ConnectionString = 
@@ -1611,12 +1611,12 @@ namespace SQLViewer
 						}
 						rv.Close();	                
 
-						SqlDataReader r2 = selectSys.ExecuteReader();
+						SqlDataReader rs = selectSys.ExecuteReader();
 						int k = 0;
 
-						while(r2.Read())
+						while(rs.Read())
 						{
-							treeDB.Nodes[0].Nodes[0].Nodes[i].Nodes[2].Nodes.Add(r2.GetString(0));
+							treeDB.Nodes[0].Nodes[0].Nodes[i].Nodes[2].Nodes.Add(rs.GetString(0));
 							treeDB.Nodes[0].Nodes[0].Nodes[i].Nodes[2].Nodes[k].ImageIndex = 4;
 							treeDB.Nodes[0].Nodes[0].Nodes[i].Nodes[2].Nodes[k].SelectedImageIndex = 4;
 							treeDB.Nodes[0].Nodes[0].Nodes[i].Nodes[2].Nodes[k].Nodes.Add("テーブルデータ");
@@ -1629,7 +1629,7 @@ namespace SQLViewer
 
 							k++;
 						}
-						r2.Close();
+						rs.Close();
 
 					}
 					catch(Exception e)

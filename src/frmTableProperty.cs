@@ -1193,13 +1193,13 @@ namespace SQLViewer
 			if (e.Index > -1)
 			{
 				// Brushを作成
-				Brush myCustomerBrush = new SolidBrush((Color)Owner.Items[e.Index]);
+				Brush myCustomBrush = new SolidBrush((Color)Owner.Items[e.Index]);
                 
 				// Bmpを項目の色で塗りつぶし
-				grBmp.FillRectangle(myCustomerBrush, grBmp.VisibleClipBounds);
+				grBmp.FillRectangle(myCustomBrush, grBmp.VisibleClipBounds);
 				// Brushes, fonts and the per-item bitmap hold GDI handles. This method runs for
 				// every visible item on each repaint.
-				myCustomerBrush.Dispose();
+				myCustomBrush.Dispose();
 			}
 
 			// Bmpを描画
@@ -1451,10 +1451,10 @@ namespace SQLViewer
 				// ルート要素の取得
 				XmlElement root = doc.DocumentElement;
 				// ルート要素の一つ下の子を取得
-				XmlElement c1 = (XmlElement)root.FirstChild;	// dataGridSettings 
+				XmlElement dataGridSettings = (XmlElement)root.FirstChild;
 
-				// c1エレメントの子を取得する。
-				XmlElement CaptionBackColor				= (XmlElement)c1.FirstChild;					CaptionBackColorText	= (CaptionBackColor).FirstChild.Value;
+				// dataGridSettingsエレメントの子を取得する。
+				XmlElement CaptionBackColor				= (XmlElement)dataGridSettings.FirstChild;					CaptionBackColorText	= (CaptionBackColor).FirstChild.Value;
 				XmlElement CaptionBackColorWork			= (XmlElement)CaptionBackColor.NextSibling;		CaptionBackColorIndex	= CaptionBackColorWork.FirstChild.Value;
 				XmlElement CaptionForeColor				= (XmlElement)CaptionBackColorWork.NextSibling;	CaptionForeColorText	= CaptionForeColor.FirstChild.Value; 
 				XmlElement CaptionForeColorWork			= (XmlElement)CaptionForeColor.NextSibling;		CaptionForeColorIndex	= CaptionForeColorWork.FirstChild.Value;
@@ -1623,10 +1623,10 @@ namespace SQLViewer
 				// ルート要素の取得
 				XmlElement root = doc.DocumentElement;
 				// ルート要素の一つ下の子を取得
-				XmlElement c1 = (XmlElement)root.FirstChild;	// dataGridSettings 
+				XmlElement dataGridSettings = (XmlElement)root.FirstChild;
 
-				// c1エレメントの子を取得する。
-				XmlElement CaptionBackColor				= (XmlElement)c1.FirstChild;						CaptionBackColorText	= (CaptionBackColor).FirstChild.Value;
+				// dataGridSettingsエレメントの子を取得する。
+				XmlElement CaptionBackColor				= (XmlElement)dataGridSettings.FirstChild;						CaptionBackColorText	= (CaptionBackColor).FirstChild.Value;
 				XmlElement CaptionBackColorWork			= (XmlElement)CaptionBackColor.NextSibling;			CaptionBackColorIndex	= CaptionBackColorWork.FirstChild.Value;
 				XmlElement CaptionForeColor				= (XmlElement)CaptionBackColorWork.NextSibling;		CaptionForeColorText	= CaptionForeColor.FirstChild.Value; 
 				XmlElement CaptionForeColorWork			= (XmlElement)CaptionForeColor.NextSibling;			CaptionForeColorIndex	= CaptionForeColorWork.FirstChild.Value;
